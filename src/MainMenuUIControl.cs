@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class MainMenuUIControl : MonoBehaviour {
+	
+	public GameObject Loading;
+
+    // Use this for initialization
+    void Start () {
+		// Restores time in case the player left a paused level through the menu.
+		Time.timeScale = 1;
+	
+		Advertisements.Instance.ShowBanner(BannerPosition.TOP);
+		
+    }
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+    /// <summary>
+    /// Shows an interstitial before loading weapon selection.
+    /// </summary>
+    public void PlayButtonPressed () {
+		Advertisements.Instance.ShowInterstitial();
+        Loading.SetActive(true);
+        SceneManager.LoadScene("WeaponSelection");
+	}
+
+    public void RateusButton () {
+        Application.OpenURL(TestAds.rateUsLink());
+    }
+
+    public void MoreAppsButton () {
+        Application.OpenURL(TestAds.moreAppsLink());
+    }
+}
