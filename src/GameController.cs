@@ -420,8 +420,6 @@ public class GameController : MonoBehaviour {
 			FPSCamera.transform.GetChild(0).GetComponent<Camera>().farClipPlane = 400;
 		}
 
-		// If PlayerHealth is an integer type, this division truncates, so the bar is either empty
-		// or full.
 		HealthBar.GetComponent<Image>().fillAmount = StaticVariables.PlayerHealth / 100;
 		HealthText.text = StaticVariables.PlayerHealth.ToString();
 		AmmoText.text = StaticVariables.AmmoText;
@@ -526,11 +524,9 @@ public class GameController : MonoBehaviour {
 		ReloadButton.SetActive(false);
 	}
 
-	/// <summary>
-	/// AimButton is not re-enabled here, although ControllsOff hides it.
-	/// </summary>
 	public void ControllsOn () {
 		FireButton.SetActive(true);
+		AimButton.SetActive(true);
 		ReloadButton.SetActive(true);
 	}
 

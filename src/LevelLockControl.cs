@@ -14,8 +14,7 @@ public class LevelLockControl : MonoBehaviour {
         
             Advertisements.Instance.ShowBanner(BannerPosition.TOP);
 
-        // The stored count of unlocked levels. A fresh install reads 0, which leaves every lock
-        // showing.
+        // The stored count of unlocked levels, at least 1 once the main menu has run.
         UnlockedLevels = PlayerPrefs.GetInt(StaticVariables.LevelPrefs);
         
         // Throws if the unlocked count exceeds LockImages.Length.

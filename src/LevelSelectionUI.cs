@@ -23,8 +23,7 @@ public class LevelSelectionUI : MonoBehaviour {
         // see the locked id.
         StaticVariables.levelId = 1;
         {
-            // A fresh install stores 0 here, so even level 1 stays blocked until the unlock pref
-            // is first set.
+            // The main menu stores 1 on a fresh install, so level 1 is always open.
             if (StaticVariables.levelId <= PlayerPrefs.GetInt(StaticVariables.LevelPrefs))
             {
                 LoadingScreen.SetActive(true);

@@ -9,6 +9,10 @@ public class MainMenuUIControl : MonoBehaviour {
     void Start () {
 		// Restores time in case the player left a paused level through the menu.
 		Time.timeScale = 1;
+		// A fresh install reads 0: level 1 is stored as the first unlocked level.
+		if (PlayerPrefs.GetInt(StaticVariables.LevelPrefs) == 0) {
+			PlayerPrefs.SetInt(StaticVariables.LevelPrefs, 1);
+		}
 	
 		Advertisements.Instance.ShowBanner(BannerPosition.TOP);
 		
