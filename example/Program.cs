@@ -120,19 +120,16 @@ public static class Program {
 		game.AudioBriefings_B = Enumerable.Range(0, 10).Select(i => new AudioClip()).ToArray();
 		game.CutSceneTexts = Texts("Cut-scene of level ");
 		game.FirstObjectives = Texts("Objective of level ");
-		game.AllGuardsEliminatedTexts = Texts("All guards eliminated in level ");
 		game.LiveObjTextsStart = Texts("Eliminate the guards of level ");
-		game.LiveObjTextEnemyEliminated = Texts("Enemy eliminated in level ");
 		game.TargetTime = new float[10];
 		game.LevelAwardCash = new int[10];
 		game.AnimationWaits = new float[10];
-		game.AnimationWaitsEnd = new float[10];
 		game.levelTarget = new LevelTargets[10];
 		for (int level = 1; level <= 10; level++) {
 			game.PlayerPositions[level - 1].transform.position = new Vector3(level, 0, 0);
 			game.TargetTime[level - 1] = 30 * (level + 1);
 			game.LevelAwardCash[level - 1] = 100 * level;
-			game.AnimationWaits[level - 1] = game.AnimationWaitsEnd[level - 1] = 1 + level;
+			game.AnimationWaits[level - 1] = 1 + level;
 			GameObject props = Child(game.LevelProps, "Props" + level, false);
 			Child(game.LevelStartAnimations, "StartAnimation" + level, false);
 			GameObject enemies = Child(game.LevelEnemies, "Enemies" + level, false);
