@@ -412,7 +412,9 @@ public class GameController : MonoBehaviour {
 	public void DisplayRightUI () {
         LevelID.text = ToDualDigit(StaticVariables.levelId).ToString();
 		if (StaticVariables.AnimationON) {
-			AnimationSkipButton.SetActive(true);
+			// The skip button is for the intro alone: skipping stops every coroutine, and a death's
+			// fail sequence with it.
+			AnimationSkipButton.SetActive(!StaticVariables.PlayerDead);
 			// A far clip of 1 hides the scene from the player camera during cutscenes.
 			FPSCamera.transform.GetChild(0).GetComponent<Camera>().farClipPlane = 1;
 		}   else {
@@ -552,6 +554,7 @@ public class GameController : MonoBehaviour {
 	}
 
 	public void PauseRestartButton () {
+		Time.timeScale = 1;
 		StaticVariables.ReStarted = true;
 		SceneManager.LoadScene("GamePlay");
 	}

@@ -214,6 +214,7 @@ public class GameTests {
 		float timeLeft = game.TargetTime[0];
 		Run("wait 5");
 		Assert.Equal(timeLeft, game.TargetTime[0]);
+		Assert.False(game.AnimationSkipButton.activeSelf);
 		Assert.True(game.PlayerRagDoll.activeSelf);
 		Assert.False(game.FPSPlayerForBackSwitch.activeSelf);
 		Assert.True(game.LevelFailDialog.activeSelf);
@@ -274,6 +275,9 @@ public class GameTests {
 			Run("click GameController." + end[0]);
 			Assert.Contains("LoadScene " + end[1] + Environment.NewLine, Printed());
 		}
+		StartLevel(1);
+		Run("click GameController.PauseButtonPressedFPS", "click GameController.PauseRestartButton");
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
