@@ -105,6 +105,7 @@ public class GameController : MonoBehaviour {
 	}
 	void Start () {
 
+		Time.timeScale = 1;
 		FPSWalkerComponent = FPSPlayerForBackSwitch.GetComponent<FPSRigidBodyWalker>();
 		StartCoroutine(LevelStartCoRoutine());
 	}
@@ -554,7 +555,6 @@ public class GameController : MonoBehaviour {
 	}
 
 	public void PauseRestartButton () {
-		Time.timeScale = 1;
 		StaticVariables.ReStarted = true;
 		SceneManager.LoadScene("GamePlay");
 	}
