@@ -365,13 +365,8 @@ public class GameController : MonoBehaviour {
 	/// </summary>
 	string ToHourseMinutesSeconds(float seconds) {
 
-		float microSeconds = (seconds % 60) * 1000;
-		microSeconds %= 100;
 		int intSeconds = (int) seconds;
 		int minutes = intSeconds / 60;
-		int hours = minutes / 60;
-		string Mil = " ";
-		Mil = ":";
 		return ToDualDigit(minutes) + ":" + ToDualDigit((int) (seconds % 60));
 
 	}
@@ -380,13 +375,8 @@ public class GameController : MonoBehaviour {
 	/// </summary>
 	string ToMinutesSeconds(float seconds) {
 
-		float microSeconds = (seconds % 60) * 1000;
-		microSeconds %= 100;
 		int intSeconds = (int) seconds;
 		int minutes = intSeconds / 60;
-		int hours = minutes / 60;
-		string Mil = " ";
-		Mil = ":";
         if (!ToDualDigit((int) (seconds % 60)).Equals("00")) {
             return ToDualDigit(minutes) + "Min, " + ToDualDigit((int) (seconds % 60)) + "Sec";
 		} else {
