@@ -363,7 +363,7 @@ public class GameController : MonoBehaviour {
 	/// <summary>
 	/// Formats as MM:SS. For example, 125.7 becomes "02:05". Minutes are not capped at 60.
 	/// </summary>
-	string ToHourseMinutesSeconds(float seconds) {
+	string ToClockMinutesSeconds(float seconds) {
 
 		int intSeconds = (int) seconds;
 		int minutes = intSeconds / 60;
@@ -416,8 +416,8 @@ public class GameController : MonoBehaviour {
 		HealthBar.GetComponent<Image>().fillAmount = StaticVariables.PlayerHealth / 100;
 		HealthText.text = StaticVariables.PlayerHealth.ToString();
 		AmmoText.text = StaticVariables.AmmoText;
-        TimeTextFPS.text = ToHourseMinutesSeconds(TargetTime[StaticVariables.levelId - 1]);
-        TimeTextSniperFPS.text = ToHourseMinutesSeconds(TargetTime[StaticVariables.levelId - 1]);
+        TimeTextFPS.text = ToClockMinutesSeconds(TargetTime[StaticVariables.levelId - 1]);
+        TimeTextSniperFPS.text = ToClockMinutesSeconds(TargetTime[StaticVariables.levelId - 1]);
 
         if (!MissionBriefPanel.activeInHierarchy && !LevelCompleteDialog.activeInHierarchy && !LevelFailDialog.activeInHierarchy
 		&& !RateUsDialog.activeInHierarchy && !CurrentLevelStartAnimation.activeInHierarchy && !PauseScreenFPS.activeInHierarchy &&
