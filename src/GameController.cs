@@ -172,7 +172,7 @@ public class GameController : MonoBehaviour {
 			CurrentLevelEnemies.transform.GetChild(i).gameObject.GetComponent<AI>().enabled = true;
 			CurrentLevelEnemies.transform.GetChild(i).gameObject.GetComponent<CharacterDamage>().enabled = true;
 			CurrentLevelEnemies.transform.GetChild(i).gameObject.GetComponent<NPCAttack>().enabled = true;
-			CurrentLevelEnemies.transform.GetChild(i).gameObject.transform.GetChild(2).gameObject.SetActive(true);
+			CurrentLevelEnemies.transform.GetChild(i).GetChild(2).gameObject.SetActive(true);
 		}
 
 	}
@@ -393,7 +393,7 @@ public class GameController : MonoBehaviour {
 	}
 
     public void SetAnimations() {
-		CurrentLevelStartAnimation = (LevelStartAnimations.transform.GetChild(StaticVariables.levelId - 1)).gameObject;
+		CurrentLevelStartAnimation = LevelStartAnimations.transform.GetChild(StaticVariables.levelId - 1).gameObject;
 	}
 
 	/// <summary>
@@ -401,7 +401,7 @@ public class GameController : MonoBehaviour {
 	/// blocking panel is open.
 	/// </summary>
 	public void DisplayRightUI () {
-        LevelID.text = ToDualDigit(StaticVariables.levelId).ToString();
+        LevelID.text = ToDualDigit(StaticVariables.levelId);
 		if (StaticVariables.AnimationON) {
 			// The skip button is for the intro alone: skipping stops every coroutine, and a death's
 			// fail sequence with it.
@@ -413,7 +413,7 @@ public class GameController : MonoBehaviour {
 			FPSCamera.transform.GetChild(0).GetComponent<Camera>().farClipPlane = 400;
 		}
 
-		HealthBar.GetComponent<Image>().fillAmount = StaticVariables.PlayerHealth / 100;
+		HealthBar.fillAmount = StaticVariables.PlayerHealth / 100;
 		HealthText.text = StaticVariables.PlayerHealth.ToString();
 		AmmoText.text = StaticVariables.AmmoText;
         TimeTextFPS.text = ToClockMinutesSeconds(TargetTime[StaticVariables.levelId - 1]);
@@ -479,9 +479,9 @@ public class GameController : MonoBehaviour {
 	}
 
 	public void ActivateLevel () {
-        CurrentLevelProp = (LevelProps.transform.GetChild(StaticVariables.levelId - 1)).gameObject;
+        CurrentLevelProp = LevelProps.transform.GetChild(StaticVariables.levelId - 1).gameObject;
         CurrentLevelProp.SetActive(true);
-        CurrentLevelEnemies = (LevelEnemies.transform.GetChild(StaticVariables.levelId - 1)).gameObject;
+        CurrentLevelEnemies = LevelEnemies.transform.GetChild(StaticVariables.levelId - 1).gameObject;
         CurrentLevelEnemies.SetActive(true);
 
         StaticVariables.TotalEnemyGuards = levelTarget[StaticVariables.levelId - 1].TotalEnemies;
@@ -500,8 +500,8 @@ public class GameController : MonoBehaviour {
         ObjectiveText.text = FirstObjectives[StaticVariables.levelId - 1];
         LiveObjText.text = LiveObjTextsStart[StaticVariables.levelId - 1];
         CutSceneText.text = CutSceneTexts[StaticVariables.levelId - 1];
-        LevelNo.text = ToDualDigit(StaticVariables.levelId).ToString();
-        LevelNoMissionBriefText.text = ToDualDigit(StaticVariables.levelId).ToString();
+        LevelNo.text = ToDualDigit(StaticVariables.levelId);
+        LevelNoMissionBriefText.text = ToDualDigit(StaticVariables.levelId);
 	}
 
 	public void MissionBriefPanelOkButton () {
