@@ -262,8 +262,7 @@ public class GameController : MonoBehaviour {
 	}
     
 	/// <summary>
-	/// Cycles 1 to 4. The value 0 is reached only briefly here, and only from a starting value of
-	/// 0.
+	/// Cycles 1 to 4: after 4 comes 1, through 0 for a moment within the call. A starting 0 becomes 1.
 	/// </summary>
 	public void ChangeCharacterID () {
 
